@@ -1,0 +1,1 @@
+<%@ Application Inherits="IgGridGrudDemo.MvcApplication" %>
