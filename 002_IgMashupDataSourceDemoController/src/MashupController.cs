@@ -8,6 +8,14 @@ using System.Collections;
 
 namespace IgMashupDataSourceDemo.Controllers
 {
+    public class MashupController : Controller
+    {
+        public ActionResult Index()
+        {
+            return Json(MoreMovieData.Generate(), JsonRequestBehavior.AllowGet);
+        }
+    }
+
     class MoreMovieData
     {
         public string Id;
