@@ -68,6 +68,14 @@ public class SiteTests
         Assert.Equal(3, Post<Product>("Home/EditingSaveChanges", "[{'type':'newrow','row':{'ProductName':'Chang'}}]").Count);
     }
 
+    [Fact]
+    public void NorthwindPageJoinsEachGridToItsActions()
+    {
+        var page = Get("Home/Northwind");
+        Assert.Contains("grid(customers, '/Home/CustomersList', '/Home/EditingCustomers', 'CustomerID');", page);
+        Assert.Contains("grid(products, '/Home/ProductList', '/Home/EditingSaveChanges', 'ProductName');", page);
+    }
+
     class Movie
     {
         public string Id;
