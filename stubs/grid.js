@@ -3,10 +3,11 @@
 function grid(el, listUrl, updateUrl, key) {
   let fields, rows;
   const table = document.createElement('table');
+  const original = (r, f) => String(r.old?.[f] ?? '');
   const button = (text, onclick) => Object.assign(document.createElement('button'), { textContent: text, onclick });
   const addRow = r => {
     const tr = table.insertRow();
-    r.inputs = fields.map(f => tr.insertCell().appendChild(Object.assign(document.createElement('input'), { value: r.old ? r.old[f] ?? '' : '' })));
+    r.inputs = fields.map(f => tr.insertCell().appendChild(Object.assign(document.createElement('input'), { value: original(r, f) })));
     tr.insertCell().append(button('Delete', () => { r.deleted = true; tr.remove(); }));
     rows.push(r);
   };
@@ -19,7 +20,7 @@ function grid(el, listUrl, updateUrl, key) {
   const save = () => {
     const transactions = [];
     rows.forEach(r => {
-      const row = Object.fromEntries(fields.map((f, i) => [f, r.inputs[i].value]).filter(([f, v]) => v !== String((r.old || {})[f] ?? '')));
+      const row = Object.fromEntries(fields.map((f, i) => [f, r.inputs[i].value]).filter(([f, v]) => v !== original(r, f)));
       if (r.deleted) r.old && transactions.push({ type: 'deleterow', rowId: r.old[key] });
       else if (!r.old) transactions.push({ type: 'newrow', row });
       else if (Object.keys(row).length) transactions.push({ type: 'row', rowId: r.old[key], row });
