@@ -17,13 +17,15 @@ public class SiteTests
         new NorthwindEntities().Database.ExecuteSqlRaw(System.IO.File.ReadAllText("../../../../northwind.sql"));
     }
 
-    static string Get(string path) => new WebClient().DownloadString("http://127.0.0.1:8080/" + path);
+    const string Site = "http://127.0.0.1:8080/";
+
+    static string Get(string path) => new WebClient().DownloadString(Site + path);
 
     // Posts the grid's transactions as ig_transactions and follows the redirect to the list.
     static List<T> Post<T>(string path, string transactions)
     {
         var form = new NameValueCollection { { "ig_transactions", transactions.Replace('\'', '"') } };
-        return Json<T>(Encoding.UTF8.GetString(new WebClient().UploadValues("http://127.0.0.1:8080/" + path, form)));
+        return Json<T>(Encoding.UTF8.GetString(new WebClient().UploadValues(Site + path, form)));
     }
 
     static List<T> Json<T>(string json) => new JavaScriptSerializer().Deserialize<List<T>>(json);
