@@ -41,7 +41,7 @@ namespace IgGridGrudDemo.Controllers
 
         public ActionResult EditingCustomers()
         {
-            NorthwindEntities context = new NorthwindEntities();
+            using NorthwindEntities context = new NorthwindEntities();
             var customers = context.Customer;
             ViewData["GenerateCompactJSONResponse"] = false;
             GridModel gridModel = new GridModel();
@@ -99,7 +99,7 @@ namespace IgGridGrudDemo.Controllers
 
         public ActionResult EditingSaveChanges()
         {
-            NorthwindEntities context = new NorthwindEntities();
+            using NorthwindEntities context = new NorthwindEntities();
             var products = context.Product;
             ViewData["GenerateCompactJSONResponse"] = false;
             GridModel gridModel = new GridModel();
