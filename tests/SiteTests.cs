@@ -60,8 +60,9 @@ public class SiteTests
     public void EditingSaveChangesSavesAnUpdateAnAddAndADelete()
     {
         var products = Post<Product>("Home/EditingSaveChanges", "[{'type':'row','rowId':'Chai','row':{'UnitPrice':'18.5'}}," +
-            "{'type':'newrow','row':{'ProductName':'Tofu','UnitsInStock':'35'}},{'type':'deleterow','rowId':'Chang'}]");
+            "{'type':'newrow','row':{'ProductName':'Tofu','UnitsInStock':'35','UnitsOnOrder':'5'}},{'type':'deleterow','rowId':'Chang'}]");
         Assert.Equal(new[] { "Chai 18.5 39", "Aniseed Syrup 10 13", "Tofu  35" }, products.Select(p => $"{p.ProductName} {p.UnitPrice:0.#} {p.UnitsInStock}"));
+        Assert.Equal(5, products[2].UnitsOnOrder);
     }
 
     [Fact]

@@ -142,6 +142,7 @@ namespace IgGridGrudDemo.Controllers
                             QuantityPerUnit = item.row.QuantityPerUnit,
                             UnitPrice = item.row.UnitPrice,
                             UnitsInStock = item.row.UnitsInStock,
+                            UnitsOnOrder = item.row.UnitsOnOrder,
                     }   ;
                         var check = context.Product
                             .Where(p => p.ProductName.Equals(newProduct.ProductName));
