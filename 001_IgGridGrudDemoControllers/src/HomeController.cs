@@ -86,7 +86,7 @@ namespace IgGridGrudDemo.Controllers
                         String id = item.rowId;
                         var deleteCustomer = (from p in context.Customer
                                         where p.CustomerID == id
-                                        select p).Single();
+                                        select p).SingleOrDefault();
                         if (deleteCustomer != null) {
                             context.Customer.Remove(deleteCustomer);
                         }
@@ -156,7 +156,7 @@ namespace IgGridGrudDemo.Controllers
                          String id = item.rowId;
                          var deleteProduct = (from p in context.Product
                                              where p.ProductName == id
-                                             select p).Single();
+                                             select p).SingleOrDefault();
                         if (deleteProduct != null) {
                             context.Product.Remove(deleteProduct);
                         }
