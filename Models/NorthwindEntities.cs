@@ -42,12 +42,14 @@ namespace IgGridGrudDemo.Models
 
         public static List<Customer> GetCustomerList()
         {
-            return new NorthwindEntities().Customer.OrderBy(c => c.CustomerID).ToList();
+            using NorthwindEntities context = new NorthwindEntities();
+            return context.Customer.OrderBy(c => c.CustomerID).ToList();
         }
 
         public static List<Product> GetProductList()
         {
-            return new NorthwindEntities().Product.OrderBy(p => p.ProductID).ToList();
+            using NorthwindEntities context = new NorthwindEntities();
+            return context.Product.OrderBy(p => p.ProductID).ToList();
         }
     }
 }
