@@ -109,9 +109,9 @@ namespace IgGridGrudDemo.Controllers
                 switch (item.type)
                 {
                     case "row":
-                        String productId = item.rowId;
+                        String productName = item.rowId;
                         var updateProduct = (from p in context.Product
-                                             where p.ProductName == productId
+                                             where p.ProductName == productName
                                              select p).Single();
                         if (item.row.ProductName != null)
                         {
