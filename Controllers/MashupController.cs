@@ -25,9 +25,8 @@ namespace IgMashupDataSourceDemo.Controllers
         {
             var Ids = new[] { "13aly", "13bLK", "13dk1", "13fhu", "13g2R", "13kaI", "13kbf", "13kbn", "13kc3", "13kcD" };
             var rand = new Random();
-            // Both queries are lazy, so every enumeration draws fresh random fans. Range(0, 10)
-            // must not exceed the 10 entries in Ids.
-            return Enumerable.Range(0, 10).Select(p => new MoreMovieData
+            // Both queries are lazy, so every enumeration draws fresh random fans.
+            return Enumerable.Range(0, Ids.Length).Select(p => new MoreMovieData
             {
                 Id = Ids[p],
                 Fans =
